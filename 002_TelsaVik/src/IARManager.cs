@@ -17,8 +17,8 @@ namespace TelsaVik {
         private Dictionary<string, IImageTrackableBehaviour> trackableDic = new Dictionary<string, IImageTrackableBehaviour>();
         private Dictionary<string, Trackable> trackableResult = new Dictionary<string, Trackable>();
         /// <summary>
-        /// The whole 34-byte buffer is decoded into each result key, so every key spans all 34
-        /// bytes.
+        /// The engine writes each id here NUL-terminated, so a result is keyed by the id up to its
+        /// first NUL byte, not by the padding or leftovers of a longer earlier id.
         /// </summary>
         private byte[] trackableId = new byte[34];
         private bool initDone = false;
@@ -188,7 +188,8 @@ namespace TelsaVik {
                 }
 
                 // A later result with the same id overwrites an earlier one.
-                trackableResult[System.Text.Encoding.Default.GetString(trackableId)] = new Trackable(System.Text.Encoding.Default.GetString(trackableId), MatrixUtils.ConvertGLMatrixToUnityMatrix4x4(poseMatrix), new Vector2(size2f[0], size2f[1]));
+                string id = System.Text.Encoding.Default.GetString(trackableId).Split('\0')[0];
+                trackableResult[id] = new Trackable(id, MatrixUtils.ConvertGLMatrixToUnityMatrix4x4(poseMatrix), new Vector2(size2f[0], size2f[1]));
             }
 
             if (mainCamera == null) {

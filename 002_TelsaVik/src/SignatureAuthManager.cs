@@ -46,17 +46,18 @@ namespace TelsaVik
         }
 
         /// <summary>
-        /// Only the macOS and Windows editors get a path. On any other platform the path stays null
-        /// and ReadAllBytes throws.
+        /// Only the Windows and macOS players, the platforms that call it, get a path: a Windows
+        /// player's data folder holds Managed/, a macOS player's Contents folder holds
+        /// Resources/Data/Managed/. On any other platform the path stays null and ReadAllBytes throws.
         /// </summary>
         private void makeAppIdFromAssemblyDll()
         {
             string assemblyDllPath = null;
-            if (Application.platform == RuntimePlatform.OSXEditor)
+            if (Application.platform == RuntimePlatform.WindowsPlayer)
             {
                 assemblyDllPath = Application.dataPath + "/Managed/Assembly-CSharp.dll";
             }
-            else if (Application.platform == RuntimePlatform.WindowsEditor)
+            else if (Application.platform == RuntimePlatform.OSXPlayer)
             {
                 assemblyDllPath = Application.dataPath + "/Resources/Data/Managed/Assembly-CSharp.dll";
             }

@@ -60,7 +60,7 @@ namespace UnityEngine
         public TextureWrapMode wrapMode { get; set; }
 
         /// <summary>
-        /// Keeps the encoded image; nothing decodes it here.
+        /// Nothing decodes the image here: the texture keeps its size and pixels.
         /// </summary>
         public bool LoadImage(byte[] data)
         {

@@ -95,5 +95,17 @@ public class CameraTests : SceneTest
         loop.Play(false);
         Assert.Equal(0, Native.getVideoWidth("taperlock.mp4"));
         Assert.Equal(320, Native.getVideoWidth("loop.mp4"));
+        Host.RunFrame();
+        Assert.Equal(2, Native.standInGetVideoFrame("loop.mp4"));
+
+        // Shown again: the stopped video opens and prepares anew, the paused one goes on.
+        video.Play(true);
+        loop.Play(true);
+        Host.RunFrame();
+        Host.RunFrame();
+        Host.RunFrame();
+        Assert.Equal(320, Native.getVideoWidth("taperlock.mp4"));
+        Assert.Equal(1, Native.standInGetVideoFrame("taperlock.mp4"));
+        Assert.Equal(5, Native.standInGetVideoFrame("loop.mp4"));
     }
 }

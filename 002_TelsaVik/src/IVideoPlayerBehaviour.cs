@@ -48,8 +48,8 @@ namespace TelsaVik
         }
 
         /// <summary>
-        /// Resume(false) pauses when continuousPlaying is set and stops otherwise. The init flags
-        /// stay set, so a later Resume(true) does not reopen the video.
+        /// Resume(false) pauses when continuousPlaying is set and stops otherwise. A stop clears the
+        /// init flags, so a later Resume(true) reopens the video; after a pause it resumes it.
         /// </summary>
         protected void Resume(bool onOff){
             startPlaying = onOff;
@@ -59,7 +59,11 @@ namespace TelsaVik
                     VideoPlayerNativeMethod.pauseVideo (videoName);
                 } else {
                     VideoPlayerNativeMethod.stopVideo (videoName);
+                    isInitDone = false;
+                    isVideoPrepared = false;
                 }
+            } else if (isInitDone) {
+                VideoPlayerNativeMethod.resumeVideo (videoName);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,6 +26,16 @@ public class GuideTests : SceneTest
     private static int Step
     {
         get { return Text("titleTaskDescription")[5] - '0'; }
+    }
+
+    /// <summary>
+    /// How far along x the bolt has come 300 ms into its sub-step's animation.
+    /// </summary>
+    private static float BoltAfterAWhile(string name)
+    {
+        Thread.Sleep(300);
+        Host.RunFrame();
+        return GameObject.Find(name).transform.localPosition.x;
     }
 
     /// <summary>
@@ -80,6 +91,9 @@ public class GuideTests : SceneTest
         Answer("yesButton");
         Answer("noButton");
         Assert.Equal(3, Step);
+        // Step 1 ended screwing this bolt in; step 3 screws it in again from 1 out to its rest.
+        Click("nextSubStepButton");
+        Assert.InRange(BoltAfterAWhile("CWSmallBoltFix1L"), -0.99f, -0.05f);
         Answer("yesButton");
         Assert.Equal(4, Step);
         Answer("noButton");
@@ -115,6 +129,8 @@ public class GuideTests : SceneTest
         Click("backButton");
         Assert.Equal(1, Step);
         Assert.Equal("1 / 6", Text("subSteps"));
+        // The sub-step landed on starts its own animation: the bolt is screwed out from rest.
+        Assert.InRange(BoltAfterAWhile("CWSmallBoltFix2R"), -0.99f, -0.05f);
 
         Click("backButton");
         Assert.Equal(1, ActiveScene);

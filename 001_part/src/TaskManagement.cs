@@ -782,7 +782,7 @@ public class TaskManagement : MonoBehaviour {
 		break;
 		case 3:
 		titleTaskDescription.text = "Step 3: ALIGNMENT of FIXED shaft to LOOSE shaft";
-		taskDescription.text = "Move the relevant chain wheel on tha shaft until the alignment from the fixed shaft to the loose shaft is correct";
+		taskDescription.text = "Move the relevant chain wheel on the shaft until the alignment from the fixed shaft to the loose shaft is correct";
 
       remarkCanvas.enabled = true;
 		remark.text = "Consider any difference in the width of the flanges of the chain wheels. This must always be measured first.\n\nThe tension of the chain must be monitored to prevent damage on the chain or shafts.";
@@ -1022,7 +1022,7 @@ public class TaskManagement : MonoBehaviour {
 			switch (subStep4) {
 				case 1:
 				subSteps.text = "1 / 2";
-				subStepsInstructions.text = "1.1) Position alignment bar (from fixed to loose)";
+				subStepsInstructions.text = "1.1) Position alignment bar (from loose to fixed)";
 
                 keyMeasurementGap.SetActive (false);
                 measurementBarFixedtoLoose.SetActive (false);
@@ -1484,7 +1484,7 @@ public class TaskManagement : MonoBehaviour {
       remarkCanvas.enabled = true;
 		remark.text = "The chain tension needs to be adjusted by moving the loose shaft evenly forward or backward. This means that the adjustment bolts of both bearings need to be evenly rotated when the alignment is already correct.\n\nOne always starts with rotating in or out the adjustment bolt of one bearing with 1/4th turn, whereafter the adjustment bolt of the other bearing is rotated 1/4th turn in the opposite way.";
 
-		instructionText1.text = "1) Loosen allen botls of both bearings of the loose shaft";
+		instructionText1.text = "1) Loosen allen bolts of both bearings of the loose shaft";
 		instructionText2.text = "2) Set in turn and in opposite direction the adjustment bolts";
 		instructionText3.text = "3) Tighten back both bearings";
 
@@ -1673,7 +1673,7 @@ public class TaskManagement : MonoBehaviour {
                 buttonCanvas.enabled = true;
                 previousSubStepButton.interactable = true;
 					backButton.interactable = true;
-					backButtonText.text = "Take me backt to Step 5";
+					backButtonText.text = "Take me back to Step 5";
 					noButton.interactable = false;
 					noButtonText.text = string.Empty;
 					yesButton.interactable = false;
@@ -2130,8 +2130,9 @@ public class TaskManagement : MonoBehaviour {
       // Stop any running animation before the next step, and clear the latch so that step's first
       // sub-step can start its own.
       animationManager.StopAllAnimations ();
-      // Puts the taperlock bolt animated last in step 1 or 3 back at rest before the next step.
+      // Puts the taperlock bolts animated last in steps 1 and 3 back at rest before the next step.
       cwSmallBoltFix2R.transform.localPosition = positioncwSmallBoltFix2R;
+      cwSmallBoltFix1L.transform.localPosition = positioncwSmallBoltFix1L;
 		}
 		else if (currentStep == 2 || currentStep == 4) {
 			// Skips the correction step: 2 becomes 4, and 4 becomes 6.
@@ -2321,7 +2322,7 @@ public class TaskManagement : MonoBehaviour {
 
   /// <summary>
   /// Goes back one step, or from step 1 to scene 1. All sub-step counters are reset first, so the
-  /// target step starts at its first sub-step. The latch and animations are not touched here.
+  /// target step starts at its first sub-step. The latch is cleared and all animations stopped.
   /// </summary>
   public void BackStepButton() {
     subStep1 = 1;
@@ -2330,6 +2331,8 @@ public class TaskManagement : MonoBehaviour {
     subStep4 = 1;
     subStep5 = 1;
     subStep6 = 1;
+    animationStarted = false;
+    animationManager.StopAllAnimations ();
     switch (currentStep) {
       case 1:
         UnityEngine.SceneManagement.SceneManager.LoadScene (1);

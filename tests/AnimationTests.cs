@@ -49,6 +49,12 @@ public class AnimationTests : SceneTest
         Assert.True((boltOut.transform.localRotation * new Vector3(0, 1, 0)).z < -0.2f);
         Assert.True((bearingOut.transform.localRotation * new Vector3(1, 0, 0)).y < -0.2f);
 
+        // Past a second each stays at its end until the stroke starts again at two.
+        Thread.Sleep(1200);
+        Host.RunFrame();
+        AssertNear(new Vector3(1, 2, 3), boltIn.transform.localPosition);
+        AssertNear(new Vector3(-3, 2, 3), boltOut.transform.localPosition);
+
         manager.StopAnimation(boltOut);
         AssertNear(new Vector3(1, 2, 3), boltOut.transform.localPosition);
         manager.StopAllAnimations();

@@ -62,6 +62,10 @@ public class ImageTargetTests : SceneTest
         AssertNear(new Vector3(400, 400, 400), target.transform.localScale);
         Assert.Equal(0.375f, target.GetComponent<MeshFilter>().sharedMesh.vertices[1].z, 5);
         Assert.NotNull(target.GetComponent<MeshRenderer>().sharedMaterial.mainTexture);
+
+        target.SetGroupIndex(0);
+        Assert.Equal("--- None ---", target.DBName);
+        Assert.Empty(target.TrackableList);
     }
 
     [Fact]

@@ -59,8 +59,8 @@ public class AnimationManager : MonoBehaviour
             }
 
             double t = (time - startTime) / timePerRotation;
-            // Wraps t into [0, 2), so position runs from start to end in one second and overshoots
-            // past end in the next before jumping back. At 2.5 s, t = 0.5.
+            // Wraps t into [0, 2), so position runs from start to end in one second and stays at end
+            // in the next before jumping back. At 2.5 s, t = 0.5.
             t -= Math.Floor(t / 2.0) * 2.0;
 
             if (animationType == AnimationTypes.ScrewoutSmallBoltandKey || animationType == AnimationTypes.ScrewoutBigBoltandKey || animationType == AnimationTypes.ScrewoutSmallBearingBoltandKey)
@@ -93,8 +93,8 @@ public class AnimationManager : MonoBehaviour
             {         
                 obj.transform.Rotate((float)step, 0.0f, 0.0f, Space.Self);
             }
-            // Unclamped lerp: at t = 1.5 the object sits halfway past endPosition.
-            obj.transform.localPosition = initialPosition + (endPosition - initialPosition) * (float)t;
+            // Clamped at 1: from t = 1 on the object sits at endPosition.
+            obj.transform.localPosition = initialPosition + (endPosition - initialPosition) * (float)Math.Min(t, 1.0);
         }
     }
 

@@ -22,7 +22,7 @@ namespace TelsaVik
         {
             pListFileInfo.Clear();
 
-            FileStream fs_ardb = File.OpenRead(pStrArdbPath);
+            using FileStream fs_ardb = File.OpenRead(pStrArdbPath);
 
             byte[] _readBuffer = new byte[4096];
 

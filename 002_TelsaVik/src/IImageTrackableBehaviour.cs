@@ -100,13 +100,15 @@ namespace TelsaVik {
 
         /// <summary>
         /// The index must be valid for dbNameList. The current trackableIndex must also be valid in
-        /// the new database's list, since it is reapplied.
+        /// the new database's list, since it is reapplied; with no targets (as for None) it is not.
         /// </summary>
         public void SetGroupIndex(int index) {
             this.dbIndex = index;
             this.dbName = dbNameList[dbIndex];
             GetTrackableList();
-            SetTrackableIndex(trackableIndex);
+            if (trackableNameList.Count > 0) {
+                SetTrackableIndex(trackableIndex);
+            }
         }
 
         public void SetTrackableIndex(int index) {

@@ -123,43 +123,43 @@ public class AnimationManager : MonoBehaviour
     {
         Vector3 initialPosition = new Vector3();
         Vector3 endPosition = new Vector3();
-        float weight = 4.0f;
-        float small_weight = 1.0f;
-        float boltkey_position = 0.05f;
-        float slope = 0.02f;
-        float small_boltkey_position = 0.04f;
+        float bigBoltTravel = 4.0f;
+        float smallBoltTravel = 1.0f;
+        float bearingBoltOutTravel = 0.05f;
+        float bearingBoltInTravel = 0.02f;
+        float measurementBarOffset = 0.04f;
 
         // Any type not listed here, including the big bearing types, keeps both positions at zero
         // and snaps the object to the local origin.
         switch (animationType)
         {
             case AnimationTypes.ScrewinBigBoltandKey:
-                initialPosition = obj.transform.localPosition + new Vector3(-weight, -0.0f, -0.0f);
+                initialPosition = obj.transform.localPosition + new Vector3(-bigBoltTravel, -0.0f, -0.0f);
                 endPosition = obj.transform.localPosition;
                 break;
             case AnimationTypes.ScrewinSmallBoltandKey:
-                initialPosition = obj.transform.localPosition + new Vector3(-small_weight, -0.0f, -0.0f);
+                initialPosition = obj.transform.localPosition + new Vector3(-smallBoltTravel, -0.0f, -0.0f);
                 endPosition = obj.transform.localPosition;
                 break;
             case AnimationTypes.ScrewinSmallBearingBoltandKey:
-                initialPosition = obj.transform.localPosition + new Vector3(0.0f, slope, 0.0f);
+                initialPosition = obj.transform.localPosition + new Vector3(0.0f, bearingBoltInTravel, 0.0f);
                 endPosition = obj.transform.localPosition;
                 break;
             case AnimationTypes.ScrewoutBigBoltandKey:
                 initialPosition = obj.transform.localPosition;
-                endPosition = obj.transform.localPosition + new Vector3(-weight, -0.0f, -0.0f);
+                endPosition = obj.transform.localPosition + new Vector3(-bigBoltTravel, -0.0f, -0.0f);
                 break;
             case AnimationTypes.ScrewoutSmallBoltandKey:
                 initialPosition = obj.transform.localPosition;
-                endPosition = obj.transform.localPosition + new Vector3(-small_weight, -0.0f, -0.0f);
+                endPosition = obj.transform.localPosition + new Vector3(-smallBoltTravel, -0.0f, -0.0f);
                 break;
             case AnimationTypes.ScrewoutSmallBearingBoltandKey:
                 initialPosition = obj.transform.localPosition;
-                endPosition = obj.transform.localPosition + new Vector3(0.0f, boltkey_position, 0.0f);
+                endPosition = obj.transform.localPosition + new Vector3(0.0f, bearingBoltOutTravel, 0.0f);
                 break;
             case AnimationTypes.MeasurementBar:
-                initialPosition = obj.transform.localPosition + new Vector3(0.0f, 0.0f, -small_boltkey_position);
-                endPosition = obj.transform.localPosition + new Vector3(0.0f, 0.0f, -small_boltkey_position + 0.02f);
+                initialPosition = obj.transform.localPosition + new Vector3(0.0f, 0.0f, -measurementBarOffset);
+                endPosition = obj.transform.localPosition + new Vector3(0.0f, 0.0f, -measurementBarOffset + 0.02f);
                 break;
         }
 

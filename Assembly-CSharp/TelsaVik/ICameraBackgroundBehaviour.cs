@@ -187,20 +187,20 @@ namespace TelsaVik
         /// </summary>
         private void UpdateCameraTextureBuffer(bool isRGB)
         {
-            int index_0 = 0;
-            int index_1 = 1;
-            int index_2 = 2;
+            int redOffset = 0;
+            int greenOffset = 1;
+            int blueOffset = 2;
 
             if (isRGB == false) {
-                index_0 = 2;
-                index_2 = 0;
+                redOffset = 2;
+                blueOffset = 0;
             }
 
             for (int i = 0; i < deviceCameraSize [1]; ++i) {
                 for (int k = 0; k < deviceCameraSize [0]; ++k) {
-                    textureColor [deviceCameraSize [0] * i + k].r = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + index_0] / 255.0f;
-                    textureColor [deviceCameraSize [0] * i + k].g = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + index_1] / 255.0f;
-                    textureColor [deviceCameraSize [0] * i + k].b = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + index_2] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].r = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + redOffset] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].g = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + greenOffset] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].b = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + blueOffset] / 255.0f;
                 }
             }       
 

@@ -138,15 +138,15 @@ namespace TelsaVik
         /// </summary>
         private void ReTransformByProjectionMatrix(Camera _camera)
         {
-            float widthRatio = (float)Screen.width / (float)deviceCameraSize [0];
-            float heightRatio = (float)Screen.height / (float)deviceCameraSize [1];
+            float widthRatio = (float)Screen.width / deviceCameraSize [0];
+            float heightRatio = (float)Screen.height / deviceCameraSize [1];
 
             // At 0.9 of the far clip the plane sits behind nearer scene content but still inside
             // the far clip.
             float cameraDistance = _camera.farClipPlane * 0.9f;
             float heightRatioPerDistance = (1.0f / Screen.width) * Screen.height;
             float realPlaneHeight = heightRatioPerDistance * cameraDistance * _camera.aspect;
-            float planeRatioPerDistance = realPlaneHeight / (float)Screen.width;
+            float planeRatioPerDistance = realPlaneHeight / Screen.width;
             float planeRatio = planeRatioPerDistance * (widthRatio / heightRatio);
 
             if (widthRatio > heightRatio) {
@@ -198,9 +198,9 @@ namespace TelsaVik
 
             for (int i = 0; i < deviceCameraSize [1]; ++i) {
                 for (int k = 0; k < deviceCameraSize [0]; ++k) {
-                    textureColor [deviceCameraSize [0] * i + k].r = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + redOffset] / 255.0f;
-                    textureColor [deviceCameraSize [0] * i + k].g = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + greenOffset] / 255.0f;
-                    textureColor [deviceCameraSize [0] * i + k].b = (float)cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + blueOffset] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].r = cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + redOffset] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].g = cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + greenOffset] / 255.0f;
+                    textureColor [deviceCameraSize [0] * i + k].b = cameraFrameBuf [deviceCameraSize [0] * i * 3 + k * 3 + blueOffset] / 255.0f;
                 }
             }       
 

@@ -91,7 +91,7 @@ namespace TelsaVik
                     VideoPlayerNativeMethod.setVideoTextureId (videoName, videoTexture.GetNativeTextureID());
                     GetComponent<Renderer> ().material.mainTexture = videoTexture;
                     GetComponent<Renderer> ().material.mainTextureScale = new Vector2 (1.0f, 1.0f);
-                    float aspectRatio = (float)videoHeight / (float)videoWidth;
+                    float aspectRatio = (float)videoHeight / videoWidth;
                     // Negative x mirrors the plane, and z carries the height ratio. For example,
                     // 1280x720 gives 0.1*0.5625 = 0.05625.
                     transform.localScale = new Vector3 (-0.1f, 0.1f, 0.1f * aspectRatio);

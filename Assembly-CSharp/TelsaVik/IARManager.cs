@@ -142,9 +142,9 @@ namespace TelsaVik {
             if (Application.platform == RuntimePlatform.Android) {
                 NativeMethod.setArdbAssetDirPath (Application.dataPath);
             } else if (Application.platform == RuntimePlatform.IPhonePlayer) {
-                TelsaVik.Static.NativeMethod.setArdbAssetDirPath (Application.streamingAssetsPath + "/TelsaVik");
+                TelsaVik.Static.NativeMethod.setArdbAssetDirPath (Application.streamingAssetsPath + "/" + TelsaVikUtils.GlobalVars.ArdbDirectoryName);
             } else {
-                NativeMethod.setArdbAssetDirPath (Application.streamingAssetsPath + "/TelsaVik");
+                NativeMethod.setArdbAssetDirPath (Application.streamingAssetsPath + "/" + TelsaVikUtils.GlobalVars.ArdbDirectoryName);
             }
         }
 
@@ -195,7 +195,7 @@ namespace TelsaVik {
             if (mainCamera == null) {
                 // Needs a GameObject tagged MainCamera that carries a Camera. It is looked up once
                 // and then cached.
-                mainCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+                mainCamera = GameObject.FindGameObjectWithTag(TelsaVikUtils.GlobalVars.MainCameraTag).GetComponent<Camera>();
             }
 
             foreach (KeyValuePair<string, IImageTrackableBehaviour> found in trackableDic) {

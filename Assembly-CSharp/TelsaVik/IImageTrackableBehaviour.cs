@@ -20,7 +20,7 @@ namespace TelsaVik {
         /// Matches entry 0 of dbNameList, so index 0 means no database is chosen.
         /// </summary>
         [SerializeField]
-        private string dbName = "--- None ---";
+        private string dbName = TelsaVikUtils.GlobalVars.DefaultNoneMessage;
         [SerializeField]
         private int trackableIndex;
         [SerializeField]
@@ -84,7 +84,7 @@ namespace TelsaVik {
 
         public void UpdateDatabaseInfo() {
             dbNameList.Clear();
-            dbNameList.Add("--- None ---");
+            dbNameList.Add(TelsaVikUtils.GlobalVars.DefaultNoneMessage);
             List<string> dbList = TelsaVikUtils.GetDBFileList();
 
             foreach(string each in dbList) {
@@ -118,7 +118,7 @@ namespace TelsaVik {
             // dbName must contain a dot. For example, "cards.db" gives
             // Assets/Editor/TelsaVik/Textures/cards/resized_<name>.jpg.
             string strippedDBName = dbName.Substring(0, dbName.LastIndexOf ('.'));
-            string filePath =  "Assets/Editor/TelsaVik/Textures/" + strippedDBName + "/resized_" + trackableNameList[trackableIndex] + ".jpg";
+            string filePath =  TelsaVikUtils.GlobalVars.TargetTexturePath + "/" + strippedDBName + "/resized_" + trackableNameList[trackableIndex] + ".jpg";
             SetTargetTexture(filePath);
         }
 
@@ -126,7 +126,7 @@ namespace TelsaVik {
             trackableIdList.Clear();
             trackableNameList.Clear();
 
-            String filePath = Application.streamingAssetsPath + "/TelsaVik/" + dbName;
+            String filePath = Application.streamingAssetsPath + "/" + TelsaVikUtils.GlobalVars.ArdbDirectoryName + "/" + dbName;
 
             // When the file is missing, both lists stay empty.
             if (File.Exists(filePath)) {

@@ -37,7 +37,7 @@ public class StartMenu : MonoBehaviour
 
     public void StartApplication()
     {
-        // Loads by build index, so the AR scene must stay at index 1 in the build settings.
+        // Loads by build index, so the introduction must stay at index 1 in the build settings.
         SceneManager.LoadScene(1);
     }
 
